@@ -1,6 +1,6 @@
 /*
- * Starts the Avalonia application. It loads the XAML theme and string resources, then gives the
- * main window a new MainViewModel under either a desktop or a single-view lifetime. Avalonia's
+ * Starts the Avalonia application. It loads the XAML theme and string resources, then gives a new
+ * MainViewModel to the desktop's main window or the single-view platform's main view. Avalonia's
  * data-annotation validator is removed before that window exists.
  */
 using Avalonia;
@@ -38,7 +38,7 @@ public sealed class App : Application
             {
                 // Single-view platforms get the same view and view-model pairing, assigned as the
                 // lifetime's main view.
-                singleViewPlatform.MainView = new MainWindow
+                singleViewPlatform.MainView = new MainView
                 {
                     DataContext = new MainViewModel(),
                 };

@@ -1,6 +1,6 @@
 /*
  * The start through App's own code: a fresh App under a desktop or a single-view lifetime gets a
- * MainWindow with a MainViewModel, inside a headless Avalonia session.
+ * MainWindow or a MainView with a MainViewModel, inside a headless Avalonia session.
  */
 using System.Linq;
 using System.Reflection;
@@ -46,12 +46,13 @@ public sealed class AppTests
     }
 
     [AvaloniaFact]
-    public void SingleViewStartGetsMainWindowWithViewModel()
+    public void SingleViewStartGetsHostableMainViewWithViewModel()
     {
         var lifetime = DispatchProxy.Create<ISingleViewApplicationLifetime, SingleView>();
         Start(lifetime);
 
-        Assert.IsType<MainViewModel>(Assert.IsType<MainWindow>(lifetime.MainView).DataContext);
+        Assert.IsType<MainViewModel>(Assert.IsType<MainView>(lifetime.MainView).DataContext);
+        new Window { Content = lifetime.MainView }.Show();
     }
 
     // Avalonia lets no user code implement the lifetime interface, so a proxy holds MainView.
